@@ -45,7 +45,7 @@ public class playerLook : MonoBehaviour
             zoomBool = !zoomBool;
         }
 
-        // Always eases toward normalFov; zoomBool is toggled but never read here.
-        GetComponent<Camera>().fieldOfView = Mathf.Lerp(GetComponent<Camera>().fieldOfView, normalFov, Time.deltaTime * smoothing);
+        // Eases toward zoomedFov while zoomBool is on, and back toward normalFov when it is off.
+        GetComponent<Camera>().fieldOfView = Mathf.Lerp(GetComponent<Camera>().fieldOfView, zoomBool ? zoomedFov : normalFov, Time.deltaTime * smoothing);
     }
 }
