@@ -145,7 +145,7 @@ public static class Game
 
     static GameObject Ball(string name, GameObject parent)
     {
-        var ball = Make(name, 0.4f, 1.3f, 0.6f, parent, "Robot");
+        var ball = Make(name, parent: parent, tag: "Robot");
         ball.AddComponent<Rigidbody>();
         ball.AddComponent<SphereCollider>().enabled = false;
         ball.AddComponent<SpriteRenderer>().enabled = false;
@@ -154,7 +154,7 @@ public static class Game
 
     static void Talk(string name, bool isShip, params string[] sentences)
     {
-        var trigger = Make(name, z: 8).AddComponent<DialougeTrigger>();
+        var trigger = Make(name).AddComponent<DialougeTrigger>();
         trigger.gameObject.AddComponent<AudioSource>();
         trigger.dialouge = new Dialouge { charName = name, sentences = sentences };
         trigger.isShip = isShip;
@@ -226,7 +226,7 @@ public static class Game
         for (var i = 1; i <= 3; i++)
         {
             Set(win, "part" + i, Make("Part" + i, active: false));
-            var pickup = Make("Pickup" + i, 3 * i, 0.5f, -6);
+            var pickup = Make("Pickup" + i);
             pickup.AddComponent<AudioSource>();
             var condition = pickup.AddComponent<WinCondition>();
             Set(condition, "part" + i, true);

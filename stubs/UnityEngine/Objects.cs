@@ -13,19 +13,17 @@ public class Object
     {
         var copy = new GameObject(original.name + "(Clone)") { tag = original.tag, layer = original.layer };
         copy.SetActive(original.activeSelf);
-        foreach (var component in original.components.Skip(1))
+        copy.components = original.components.Select(c => c.MemberwiseClone()).Cast<Component>().ToList();
+        foreach (var component in copy.components)
         {
-            var clone = (Component)component.MemberwiseClone();
-            clone.gameObject = copy;
-            if (clone is MonoBehaviour behaviour)
+            component.gameObject = copy;
+            if (component is MonoBehaviour behaviour)
             {
                 behaviour.started = false;
             }
-            copy.components.Add(clone);
         }
-        copy.transform.position = original.transform.position;
-        copy.transform.rotation = original.transform.rotation;
-        copy.transform.localScale = original.transform.localScale;
+        copy.transform = (Transform)copy.components[0];
+        copy.transform.SetParent(null);
         return copy;
     }
 
