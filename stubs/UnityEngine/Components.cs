@@ -32,9 +32,10 @@ public class CharacterController : Collider
         var next = transform.position + motion;
         foreach (var other in active.Where(c => c != this))
         {
-            var top = other.center.y + other.extents.y;
+            var (center, extents) = (other.center, other.extents);
+            var top = center.y + extents.y;
             if (motion.y < 0 && transform.position.y - height / 2 >= top - 0.001f && next.y - height / 2 < top
-                && MathF.Abs(next.x - other.center.x) <= other.extents.x && MathF.Abs(next.z - other.center.z) <= other.extents.z)
+                && MathF.Abs(next.x - center.x) <= extents.x && MathF.Abs(next.z - center.z) <= extents.z)
             {
                 next.y = top + height / 2;
             }
@@ -51,7 +52,8 @@ public static class Physics
     static float Distance(Collider box, Vector3 point)
     {
         float Out(float p, float c, float e) => MathF.Max(0, MathF.Abs(p - c) - e);
-        var d = new Vector3(Out(point.x, box.center.x, box.extents.x), Out(point.y, box.center.y, box.extents.y), Out(point.z, box.center.z, box.extents.z));
+        var (center, extents) = (box.center, box.extents);
+        var d = new Vector3(Out(point.x, center.x, extents.x), Out(point.y, center.y, extents.y), Out(point.z, center.z, extents.z));
         return MathF.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
     }
 }
