@@ -10,7 +10,7 @@ public class Puzzle1 : MonoBehaviour
     /// </summary>
     void OnTriggerEnter(Collider col)
     {
-        if (col.tag == "Robot")
+        if (col.tag == "Robot" && bridge != null)
         {
             bridge.SetActive(true);
         }
@@ -18,7 +18,7 @@ public class Puzzle1 : MonoBehaviour
     }
     void OnTriggerExit(Collider col)
     {
-        if (col.tag == "Robot")
+        if (col.tag == "Robot" && bridge != null)
         {
             bridge.SetActive(false);
         }
@@ -26,7 +26,7 @@ public class Puzzle1 : MonoBehaviour
         // back.
         if (col.tag == "Player")
         {
-            if (isReset == false)
+            if (isReset == false && bridge != null)
             {
                 bridge.SetActive(false);
                 Destroy(bridge);

@@ -38,8 +38,8 @@ public class ThrowHandler : MonoBehaviour
             ball.GetComponent<Rigidbody>().AddForce(playerCamera.transform.forward * ballThrowingForce);
            
         }
-		// Recall ignores hasBall, so a second right click will destroy ball again.
-		if(Input.GetMouseButtonDown(1))
+		// Only a thrown ball is recalled, since recalling destroys it.
+		if(!hasBall && Input.GetMouseButtonDown(1))
         {
             // The random pitch makes each recall sound a little different.
             audioData.pitch = Random.Range(0.6f, 0.9f);

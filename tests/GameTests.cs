@@ -119,6 +119,8 @@ public class GameTests
     {
         Load(1);
         var audio = Find("Player").GetComponent<AudioSource>();
+        Do("key Mouse1", "key Mouse1");
+        Assert.False(audio.isPlaying);
         Do("key Mouse0");
         var ball = Find("Ball(Clone)");
         Assert.Equal(Find("PlayerCam").transform.position, ball.transform.position);
