@@ -7,13 +7,13 @@ using UnityEngine;
 public class Bilboard : MonoBehaviour
 {
     [SerializeField]
-    private UnityEngine.Camera cam;
+    private Camera cam;
 
     [SerializeField]
-    private UnityEngine.Camera playerCam;
+    private Camera playerCam;
 
     [SerializeField]
-    private UnityEngine.Camera robotCam;
+    private Camera robotCam;
 
     [SerializeField]
     private bool robot;
@@ -29,7 +29,7 @@ public class Bilboard : MonoBehaviour
     {
         if (robot == true)
         {
-            playerCam = GameObject.FindGameObjectWithTag("PlayerCam").GetComponent<UnityEngine.Camera>();
+            playerCam = GameObject.FindGameObjectWithTag("PlayerCam").GetComponent<Camera>();
             transform.LookAt(playerCam.transform);
             // Zeroing pitch and roll keeps the sprite vertical even when the camera is above or
             // below it.
@@ -39,7 +39,7 @@ public class Bilboard : MonoBehaviour
         // runs last and wins.
         if (player == true)
         {
-            robotCam = GameObject.FindGameObjectWithTag("RobotCam").GetComponent<UnityEngine.Camera>();
+            robotCam = GameObject.FindGameObjectWithTag("RobotCam").GetComponent<Camera>();
             transform.LookAt(robotCam.transform);
             transform.rotation = Quaternion.Euler(0f, transform.rotation.eulerAngles.y, 0);
         }
